@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GlobalVars : MonoBehaviour
+{
+    public string EventName = "";
+    private static string SceneName = "";
+
+}
