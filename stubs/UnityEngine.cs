@@ -37,7 +37,13 @@ namespace UnityEngine
 
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public void SetActive(bool value) => active = value;
+        // Hiding an object stops the sounds in it, as in Unity.
+        public void SetActive(bool value)
+        {
+            active = value;
+            if (!value)
+                foreach (var source in Engine.Tree(transform).SelectMany(o => o.components).OfType<AudioSource>()) source.Stop();
+        }
 
         public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
 
@@ -95,7 +101,7 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal int frame;
-        internal float until;
+        internal double until;
     }
 
     public class MonoBehaviour : Behaviour
@@ -154,7 +160,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static double now;   // kept in double, so that a long run keeps its frames 0.02 s apart
+        public static float time => (float)now;
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
@@ -206,6 +213,7 @@ namespace UnityEngine
 
         public static void LoadScene(string name)
         {
+            pending = null;
             roots.Clear();
             coroutines.Clear();
             scene = name;
@@ -214,7 +222,7 @@ namespace UnityEngine
         }
 
         public static IEnumerable<GameObject> All() => roots.SelectMany(Tree);
-        static IEnumerable<GameObject> Tree(Transform t) => new[] { t.gameObject }.Concat(t.children.SelectMany(Tree));
+        internal static IEnumerable<GameObject> Tree(Transform t) => new[] { t.gameObject }.Concat(t.children.SelectMany(Tree));
 
         // Runs frames for that many seconds (one frame at least), the keys held throughout and down on the first.
         public static void Run(float seconds, params KeyCode[] keys)
@@ -232,21 +240,16 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.deltaTime = frameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.now += Time.deltaTime;
             StartNew();
             var live = All().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
             if (Time.timeScale > 0)
                 foreach (var b in live) Call(b, "FixedUpdate");
             foreach (var b in live) Call(b, "Update");
             foreach (var c in coroutines.ToList())
-                if (c.frame < Time.frameCount && Time.time >= c.until) Step(c);
+                if (c.frame < Time.frameCount && Time.now + 1e-6 >= c.until) Step(c);
             StartNew();
-            if (pending != null)
-            {
-                var name = pending;
-                pending = null;
-                LoadScene(name);
-            }
+            if (pending != null) LoadScene(pending);
         }
 
         static void StartNew()
@@ -282,7 +285,7 @@ namespace UnityEngine
             }
             catch (Exception e) { Debug.LogException(e); return; }
             c.frame = Time.frameCount;
-            c.until = c.routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0;
+            c.until = c.routine.Current is WaitForSeconds wait ? Time.now + wait.seconds : 0;
             coroutines.Add(c);
         }
     }
