@@ -104,6 +104,7 @@ public class BreathingTech : MonoBehaviour
     public void Breathing()
     {
         scriptHolder.GetComponent<GlobalVars>().EventName = "breathing";
+        success = false;
         guideRing.SetActive(true);
         playerRing.GetComponent<Image>().enabled = true;
         text.SetActive(false);

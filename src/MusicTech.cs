@@ -43,9 +43,9 @@ public class MusicTech : MonoBehaviour
     private EnviroState enviroScript;
     private static int max = 5;
     /// <summary>
-    /// Static, so the count is shared by every MusicTech instance and persists across scene loads.
+    /// An instance field, so each MusicTech keeps its own count and a new scene starts at 0.
     /// </summary>
-    private static int counter = 0;
+    private int counter = 0;
 
     public void Start() {
         scriptHolder = GameObject.Find("ScriptHolder");
@@ -67,6 +67,7 @@ public class MusicTech : MonoBehaviour
         public void MusicTechnique() {
             Debug.Log("Start music exercise");
             success = false;
+            soundsOn = true;
             // Shows the buttons; Delay hides them again when the exercise ends.
             MusicButtons.SetActive(true);  // make visible in the first place
 
@@ -126,7 +127,6 @@ public class MusicTech : MonoBehaviour
                 endText.SetActive(true);
                 arrow.SetActive(true);
 
-                // Set false here and set true nowhere in this class.
                 soundsOn = false;
                 MusicButtons.SetActive(false);
 

@@ -50,6 +50,7 @@ public class PauseMenu : MonoBehaviour
     }
 
     public void Quit() {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("MainMenu");
     }
 

@@ -1,5 +1,5 @@
 /*
- * Starts the walk exercise once, on a Submit press while Dialogue's i is 6 and inProgress is true.
+ * Starts the walk exercise once, on a Submit press while Dialogue's i is 6 and inProgress is false.
  */
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -25,7 +25,7 @@ public class SceneEightEvents : MonoBehaviour
     {
         // toggle is cleared after the first start, so later Submit presses at the same point do
         // nothing.
-        if (dialScript.inProgress && toggle && dialScript.i == 6 && Input.GetButtonDown("Submit"))
+        if (dialScript.inProgress == false && toggle && dialScript.i == 6 && Input.GetButtonDown("Submit"))
         {
             // A press over a UI element returns before toggle is cleared, leaving the start
             // pending for a later press.
