@@ -1,15 +1,18 @@
+using UnityEngine;
 using Xunit;
 
 public class RoomTests : Play
 {
     [Fact]
-    public void AdjustRoomStaysWithinTheFourRoomsAndUpdateStateShowsTheCurrentOne()
+    public void AdjustRoomStaysWithinTheFourRoomsAndUpdateStateShowsTheCurrentOneAndFadesTheBorder()
     {
         Open("SceneSeven");
         var room = Script<EnviroState>();
+        var border = Find("/Canvas/Border").GetComponent<Animator>();
         Do("wait 1.1");
         Assert.True(Shown("/Rooms/Room1"));
         Assert.False(Shown("/Rooms/Room3"));
+        Assert.Equal("border", border.state);
 
         room.AdjustRoom(-1);
         Assert.Equal(0, room.roomState);
@@ -20,5 +23,6 @@ public class RoomTests : Play
         Do("wait 1.1");
         Assert.True(Shown("/Rooms/Room4"));
         Assert.False(Shown("/Rooms/Room1"));
+        Assert.Equal("borderempty", border.state);
     }
 }

@@ -68,6 +68,7 @@ public class StoryTests : Play
         Assert.False(Shown("/Canvas/NoteButton"));
         Next(12);
         Assert.Equal(11, Script<Dialogue>().i);
+        Assert.False(Script<Dialogue>().dialogueActive);
         Assert.True(Shown("/Canvas/NoteButton"));
         Assert.True(Shown("/Canvas/Note/Panel"));
     }
