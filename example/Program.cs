@@ -17,7 +17,11 @@ public static class Program
     public static void Main(string[] args)
     {
         bool quit = false;
-        Application.quitting += () => quit = true;
+        Application.quitting += () =>
+        {
+            quit = true;
+            Console.WriteLine("== the game quits");
+        };
         Open(args.Length > 0 ? args[0] : "MainMenu");
         Report();
         string line;
