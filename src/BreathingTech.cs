@@ -53,13 +53,17 @@ public class BreathingTech : MonoBehaviour
         exitButton = GameObject.Find("/Canvas/Note/ExerciseExit");
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (endText.activeSelf && Input.GetButtonDown("Submit"))
         {
             endText.SetActive(false);
             ResumeDialogue();
         }
+    }
+
+    void FixedUpdate()
+    {
         if (scriptHolder.GetComponent<GlobalVars>().EventName == "breathing" && score >= 40)
         {
             success = true;

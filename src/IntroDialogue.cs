@@ -45,7 +45,8 @@ public class IntroDialogue : MonoBehaviour
                 return;
             if (i == texts.Length - 1)
             {
-                StartCoroutine("NextScene");
+                nextSentence();
+                return;
             }
             nextSentence();
             StartCoroutine("playText");

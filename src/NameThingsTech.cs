@@ -190,6 +190,8 @@ public class NameThingsTech : MonoBehaviour
             else {
                 endText.GetComponent<TextMeshProUGUI>().text = quitTexts[UnityEngine.Random.Range (0, 5)];
             }
+            // Hidden straight away, so the exercise cannot be exited again during the one-second wait.
+            exitButton.SetActive(false);
             enviroScript.UpdateState();
 
             StartCoroutine("Delay");

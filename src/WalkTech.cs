@@ -67,6 +67,7 @@ public class WalkTech : MonoBehaviour
         public void WalkTechnique() {
             Debug.Log("Start walk exercise");
             success = false;
+            counter = 0;
             // Shows the photo buttons; Delay hides them when the walk ends.
             PhotoButtons.SetActive(true);  // make visible in the first place
 
