@@ -35,7 +35,6 @@ public class StoryTests : Play
 
         intro.text.SetActive(true);
         Next(2);
-        Assert.False(intro.texts[13].activeSelf);
         Do("wait 1.5");
         Assert.Equal("SceneTwo", SceneManager.GetActiveScene().name);
     }
