@@ -25,14 +25,13 @@ public class Dialogue : MonoBehaviour
 
     private void Start()
     {
-        GameObject skip;
-        skip = GameObject.Find("/Canvas/Dialogue/Text");
-        int size = skip.transform.childCount;
-        texts = new GameObject[skip.transform.childCount];
+        GameObject textParent = GameObject.Find("/Canvas/Dialogue/Text");
+        int size = textParent.transform.childCount;
+        texts = new GameObject[textParent.transform.childCount];
 
         for (int x = 0; x < size; x++)
         {
-            texts[x] = skip.transform.GetChild(x).gameObject;
+            texts[x] = textParent.transform.GetChild(x).gameObject;
         }
         
         m_typewriter = texts[i].GetComponent<TMP_Typewriter>();
