@@ -83,7 +83,7 @@ public class NameThingsTech : MonoBehaviour
 
             // VisibleTexts must have at least five children, since GetChild with an index past the
             // last child throws.
-            for(int i = 0; i < 5; i++)
+            for(int i = 0; i < max; i++)
             {
                 shownTexts[i] = textparent.transform.GetChild(i).gameObject;
             }
@@ -202,7 +202,7 @@ public class NameThingsTech : MonoBehaviour
                 yield return new WaitForSeconds(1f);
                 activator.SetActive(false);
                 // Hides every slot so the next attempt starts with an empty panel.
-                for(int i = 0; i < 5; i++)
+                for(int i = 0; i < max; i++)
                 {
                     shownTexts[i].SetActive(false);
                 }
